@@ -84,7 +84,6 @@ public class GameManager : MonoBehaviour {
         _peopleScream = GameObject.FindGameObjectWithTag("PeopleScream").GetComponent<AudioSource>();
         _levelFailMusic = GameObject.FindGameObjectWithTag("LevelFailMusic").GetComponent<AudioSource>();
         _winMusic = GameObject.FindGameObjectWithTag("WinMusic").GetComponent<AudioSource>();
-        _prevTask = StaticVariables._presentKillTask;
 
         gameHUD = GameObject.Find("HealthBarObjs");
         if (!StaticVariables._retryMission)
@@ -93,6 +92,7 @@ public class GameManager : MonoBehaviour {
             {
                 StaticVariables._presentKillTask = 3;
             }
+            _prevTask = StaticVariables._presentKillTask;
             Debug.Log("Set Level Target here");
             LevelTarget = UnityEngine.Random.Range(_prevTask++, StaticVariables._limitInc);
             if (StaticVariables._limitInc < 15)
