@@ -148,6 +148,7 @@ public class LevelTests : GameTest {
 			Run("wait 1.1");
 			Assert.Equal(tiers[i, 1], Pref(SharkGameEnum._inGameCash));
 		}
+		Assert.Equal(5, Count("Calling buySharks popup"));
 	}
 
 	[Fact]

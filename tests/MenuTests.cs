@@ -180,6 +180,8 @@ public class MenuTests : GameTest {
 		Assert.Equal(1, Count("purchase of com.robot.shark.attack.unlockall failed"));
 		Assert.True(Count("billing: query inventory") >= 2);
 		Assert.False(PlayerPrefs.HasKey("TotalLevelsUnlocked") || PlayerPrefs.HasKey("NoAdsBuy"));
+		Run("call Buttons Restore");
+		Assert.Equal(1, Count("Restore here"));
 	}
 
 	[Fact]

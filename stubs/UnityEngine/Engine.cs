@@ -38,10 +38,8 @@ namespace UnityEngine {
 		}
 
 		public static Object Instantiate(Object original) {
-			GameObject copy = GameObject.Copy((GameObject)original, null);
-			copy.name += "(Clone)";
-			Engine.Refresh(copy);
-			return copy;
+			Transform at = ((GameObject)original).transform;
+			return Instantiate(original, at.position, at.rotation);
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
