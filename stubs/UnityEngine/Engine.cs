@@ -297,8 +297,8 @@ namespace UnityEngine {
 		internal static bool loading, quit;
 		internal static string pendingLoad;
 
-		internal static List<GameObject> Live() {
-			return all.Where(g => g.activeInHierarchy).ToList();
+		internal static IEnumerable<GameObject> Live() {
+			return all.Where(g => g.activeInHierarchy);
 		}
 
 		// Calls a method by name, private or inherited, as Unity does; an exception is logged and
