@@ -96,7 +96,7 @@ public static class Player {
 			Console.WriteLine("no object named " + name);
 			return;
 		}
-		Console.WriteLine(go.name + ": " + (go.activeInHierarchy ? "active" : "inactive") + ", at " + go.transform.position + ", local " + go.transform.localPosition);
+		Console.WriteLine(go.name + ": " + (go.activeInHierarchy ? "active" : "inactive") + ", at " + go.transform.position + ", rotation " + go.transform.eulerAngles + ", local " + go.transform.localPosition);
 		foreach (Component c in go.GetComponents<Component>().Where(c => !(c is Transform))) {
 			string state = c is MonoBehaviour ? Fields(c) : c.ToString();
 			Console.WriteLine("  " + c.GetType().Name + (state == "" || state == c.GetType().FullName ? "" : ": " + state));

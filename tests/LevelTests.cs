@@ -224,7 +224,7 @@ public class LevelTests : GameTest {
 		Assert.Equal(shark.rotation, robot.rotation);
 		Run("call Buttons ShootBtnAction");
 		Rigidbody bullet = Find("Bullet(Clone)").GetComponent<Rigidbody>();
-		Assert.Equal(new Vector3(0f, 0f, 100f), bullet.velocity);
+		Assert.True(bullet.velocity == robot.forward * 100f);
 		Assert.True(bullet.transform.position == GameObject.Find("BulletSpawn").transform.position + bullet.velocity * 0.02f);
 		Run("wait 2.1");
 		Assert.Null(Find("Bullet(Clone)"));
@@ -271,9 +271,11 @@ public class LevelTests : GameTest {
 	[Fact]
 	public void CameraFollowsTheSharkAndWalkersPace() {
 		Start("Level1");
-		Run("key UpArrow 1", "wait 1");
+		Run("key UpArrow 0.5", "key RightArrow 0.5", "wait 1");
 		Transform camera = Find("SharkCamera").transform, target = Find("CamLookAt").transform;
-		Assert.InRange(target.position.z - camera.position.z, 9.9f, 10.1f);
+		Vector3 behind = target.position - Find("Shark").transform.forward * 10f;
+		Assert.InRange(camera.position.x - behind.x, -0.5f, 0.5f);
+		Assert.InRange(camera.position.z - behind.z, -0.5f, 0.5f);
 		Assert.InRange(camera.position.y - target.position.y, 4f, 5.1f);
 		Transform walker = Find("Person1").transform;
 		Assert.InRange(walker.position.x, -19.5f, -18.5f);

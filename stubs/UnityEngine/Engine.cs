@@ -218,7 +218,8 @@ namespace UnityEngine {
 
 	public enum Space { World, Self }
 
-	// The hierarchy carries translation only: a child's position is its parent's plus its own.
+	// A child's position is its parent's plus its own turned by the parent's rotation, and its rotation
+	// is the parent's times its own.
 	public class Transform : Component {
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTransform;
@@ -237,13 +238,13 @@ namespace UnityEngine {
 		}
 
 		public Vector3 position {
-			get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
-			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
+			get { return parentTransform == null ? localPosition : parentTransform.position + parentTransform.rotation * localPosition; }
+			set { localPosition = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position); }
 		}
 
 		public Quaternion rotation {
-			get { return localRotation; }
-			set { localRotation = value; }
+			get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
+			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
 		public Vector3 eulerAngles {

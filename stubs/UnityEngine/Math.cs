@@ -116,6 +116,11 @@ namespace UnityEngine {
 			return d < 0f ? d + 360f : d;
 		}
 
+		// The opposite turn of a unit rotation.
+		public static Quaternion Inverse(Quaternion q) {
+			return new Quaternion(-q.x, -q.y, -q.z, q.w);
+		}
+
 		public static Quaternion operator *(Quaternion a, Quaternion b) {
 			return new Quaternion(
 				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
