@@ -2,18 +2,38 @@
 // and takes typed commands, one a line, in place of a person's touches, keys and contacts.
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
 public static class Player {
 
+	// The saved PlayerPrefs, kept between runs as the engine keeps them on a device: a line a key, with
+	// its type (int or string) and value, tab-separated.
+	const string PrefsFile = "PlayerPrefs.txt";
+
 	public static void Main(string[] args) {
+		LoadPrefs();
 		Scenes.Register();
 		Host.Load(args.Length > 0 ? args[0] : "Boot");
 		string line;
 		while (!Host.Quit && (line = Console.ReadLine()) != null) {
 			Run(line);
+		}
+		File.WriteAllLines(PrefsFile, Host.Prefs.Select(p => string.Format(CultureInfo.InvariantCulture, "{0}\t{1}\t{2}", p.Key, p.Value is int ? "int" : "string", p.Value)));
+	}
+
+	static void LoadPrefs() {
+		if (!File.Exists(PrefsFile)) {
+			return;
+		}
+		foreach (string[] pref in File.ReadAllLines(PrefsFile).Select(l => l.Split('\t', 3))) {
+			if (pref[1] == "int") {
+				PlayerPrefs.SetInt(pref[0], int.Parse(pref[2], CultureInfo.InvariantCulture));
+			} else {
+				PlayerPrefs.SetString(pref[0], pref[2]);
+			}
 		}
 	}
 
