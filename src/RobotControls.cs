@@ -67,7 +67,7 @@ public class RobotControls : MonoBehaviour {
 	void MoveForward()
 	{
 		// Scaled again by MoveSpeed / 5: 1.6 × 8 = 12.8 units/s at full axis.
-		transform.Translate (MoveSpeed / 5f * MoveDir * Time.deltaTime);
+		transform.Translate (MoveSpeed / 5f * MoveDir * Time.deltaTime, Space.World);
 		GetComponent<Animator> ().Play ("Walk");
 	}
 
@@ -76,7 +76,7 @@ public class RobotControls : MonoBehaviour {
 
 	void MoveBackward()
 	{
-		transform.Translate (MoveSpeed / 5f * MoveDir * Time.deltaTime);
+		transform.Translate (MoveSpeed / 5f * MoveDir * Time.deltaTime, Space.World);
 		
 		GetComponent<Animator> ().Play ("Walk");
 	}

@@ -266,6 +266,7 @@ public class LevelTests : GameTest {
 		Assert.True(robot.position == at);
 		Run("wait 0.5", "key UpArrow 0.2");
 		Assert.False(robot.position == at);
+		Assert.True(Vector3.Cross(robot.position - at, robot.forward).magnitude < 0.01f);
 	}
 
 	[Fact]
