@@ -106,6 +106,7 @@ public class ButtonActions : MonoBehaviour {
 	{
 		StaticVariables._currentLevel = 1;
 		PlayerPrefs.SetInt ("CurrentLevel", 1);
+		TaskTextManager.levelnoForTask = 1;
 		Loading.Levelname = "Level1";
 		Application.LoadLevel ("Loading");
 	}
@@ -118,6 +119,7 @@ public class ButtonActions : MonoBehaviour {
 		// Level N opens only when TotalLevelsUnlocked >= N; level 1 has no gate.
 		if (PlayerPrefs.GetInt ("TotalLevelsUnlocked") >= 2) {
 			PlayerPrefs.SetInt ("CurrentLevel", 2);
+			TaskTextManager.levelnoForTask = 2;
 			Loading.Levelname = "Level2";
 			Application.LoadLevel ("Loading");
 		}
@@ -130,6 +132,7 @@ public class ButtonActions : MonoBehaviour {
 	{
 		if (PlayerPrefs.GetInt ("TotalLevelsUnlocked") >= 3) {
 			PlayerPrefs.SetInt ("CurrentLevel", 3);
+			TaskTextManager.levelnoForTask = 3;
 			Loading.Levelname = "Level3";
 			Application.LoadLevel ("Loading");
 		}
@@ -142,6 +145,7 @@ public class ButtonActions : MonoBehaviour {
 	{
 		if (PlayerPrefs.GetInt ("TotalLevelsUnlocked") >= 4) {
 			PlayerPrefs.SetInt ("CurrentLevel", 4);
+			TaskTextManager.levelnoForTask = 4;
 			Loading.Levelname = "Level4";
 			Application.LoadLevel ("Loading");
 		}
@@ -154,6 +158,7 @@ public class ButtonActions : MonoBehaviour {
 	{
 		if (PlayerPrefs.GetInt ("TotalLevelsUnlocked") >= 5) {
 			PlayerPrefs.SetInt ("CurrentLevel", 5);
+			TaskTextManager.levelnoForTask = 5;
 			Loading.Levelname = "Level5";
 			Application.LoadLevel ("Loading");
 		}

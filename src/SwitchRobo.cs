@@ -111,6 +111,7 @@ public class SwitchRobo : MonoBehaviour
 		PlayPopup.SetActive (false);
 		//2) Load the scene
 		Loading.Levelname = "Level1";
+		TaskTextManager.levelnoForTask = 1;
 		Application.LoadLevel ("Loading");
 	}
 

@@ -8,7 +8,7 @@ public class TaskTextManager : MonoBehaviour {
 	
 	 transform.GetComponent<GUIText>().fontSize = Screen.width / 30;
 		transform.GetComponent<GUIText>().text = string.Empty;
-		ShowTask(10);
+		ShowTask(levelnoForTask);
 		
 	}
 	

@@ -26,7 +26,7 @@ public class LevelTests : GameTest {
 		Assert.InRange(TimeManager.guiTime, time - 1.2f, time - 1f);
 		Assert.Equal(113f, Find("HealthCroc").GetComponent<GUITexture>().pixelInset.width);
 		Assert.Equal(0, Pref("LevelScore"));
-		Assert.Contains("Task", Text("TaskText"));
+		Assert.Contains("Collect 4 RINGS", Text("TaskText"));
 	}
 
 	[Fact]
