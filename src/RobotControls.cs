@@ -12,7 +12,7 @@ public class RobotControls : MonoBehaviour {
 	bool isMovingForward = true;
 
 	/// <summary>
-	/// Hold quaternion components, not Euler angles.
+	/// The starting tilt, in Euler angles.
 	/// </summary>
 	float Rotx, Rotz;
 
@@ -22,8 +22,8 @@ public class RobotControls : MonoBehaviour {
 		// CheckRotation reschedules itself, so it keeps running every 0.5 s.
 		Invoke ("CheckRotation", 0.5f);
 
-		Rotx = transform.rotation.x;
-		Rotz = transform.rotation.z;
+		Rotx = transform.eulerAngles.x;
+		Rotz = transform.eulerAngles.z;
 	}
 	
 
@@ -138,12 +138,12 @@ public class RobotControls : MonoBehaviour {
 
 	void CheckRotation()
 	{
-		if (transform.rotation.x - Rotx <= -5f || transform.rotation.x + Rotx >= 5f) {
-			transform.rotation = new Quaternion(Rotx,transform.rotation.y,transform.rotation.z,0.5f);
+		if (Mathf.DeltaAngle(Rotx,transform.eulerAngles.x) <= -5f || Mathf.DeltaAngle(Rotx,transform.eulerAngles.x) >= 5f) {
+			transform.rotation = Quaternion.Euler(Rotx,transform.eulerAngles.y,transform.eulerAngles.z);
 		}
 
-		if (transform.rotation.z - Rotz <= -5f || transform.rotation.z + Rotz >= 5f) {
-			transform.rotation = new Quaternion(transform.rotation.x,transform.rotation.y,Rotz,0.5f);
+		if (Mathf.DeltaAngle(Rotz,transform.eulerAngles.z) <= -5f || Mathf.DeltaAngle(Rotz,transform.eulerAngles.z) >= 5f) {
+			transform.rotation = Quaternion.Euler(transform.eulerAngles.x,transform.eulerAngles.y,Rotz);
 		}
 
 		Invoke ("CheckRotation", 0.5f);

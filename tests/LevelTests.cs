@@ -267,6 +267,11 @@ public class LevelTests : GameTest {
 		Run("wait 0.5", "key UpArrow 0.2");
 		Assert.False(robot.position == at);
 		Assert.True(Vector3.Cross(robot.position - at, robot.forward).magnitude < 0.01f);
+		Vector3 forward = robot.forward;
+		robot.rotation = Quaternion.Euler(30f, robot.eulerAngles.y, -20f);
+		Run("wait 0.5");
+		Assert.True(Vector3.Distance(robot.rotation * Vector3.up, Vector3.up) < 0.001f);
+		Assert.True(Vector3.Distance(robot.forward, forward) < 0.001f);
 	}
 
 	[Fact]

@@ -221,15 +221,20 @@ namespace UnityEngine {
 			return a + (b - a) * Clamp01(t);
 		}
 
-		public static float LerpAngle(float a, float b, float t) {
-			float delta = (b - a) % 360f;
+		// The shortest difference from current to target, in -180..180 degrees.
+		public static float DeltaAngle(float current, float target) {
+			float delta = (target - current) % 360f;
 			if (delta < 0f) {
 				delta += 360f;
 			}
 			if (delta > 180f) {
 				delta -= 360f;
 			}
-			return a + delta * Clamp01(t);
+			return delta;
+		}
+
+		public static float LerpAngle(float a, float b, float t) {
+			return a + DeltaAngle(a, b) * Clamp01(t);
 		}
 
 		public static float MoveTowards(float current, float target, float maxDelta) {
