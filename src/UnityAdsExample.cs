@@ -10,7 +10,11 @@ public class UnityAdsExample : MonoBehaviour
 	void Start()
 	{
 		string gameId = null;
+#if UNITY_IOS
+		gameId = this.iosGameId;
+#else
 		gameId = this.androidGameId;
+#endif
 		
 		// Initialize only once and only where ads are supported, so reloading this scene does not
 		// initialize again.
