@@ -6,6 +6,7 @@ public class SA_IdFactory  {
 	
 
 	private const string PP_ID_KEY = "SA_IdFactory_Key";
+	private static System.Random random = new System.Random();
 
 	/// <summary>
 	/// Persisted counter: returns 1 on first use, then 2, 3 and so on across runs.
@@ -29,8 +30,6 @@ public class SA_IdFactory  {
 	public static string RandomString {
 		get {
 			string chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";
-
-			var random = new System.Random();
 
 			string zipno = new string(Enumerable.Repeat(chars, 8)
 			    .Select(s => 
