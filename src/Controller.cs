@@ -96,6 +96,8 @@ public class Controller : MonoBehaviour {
 
     public void JumpBtn()
     {
+        if (Jumping)
+            return;
         Jumping = true;
         Jump();
         Attacking = true;
@@ -192,7 +194,7 @@ public class Controller : MonoBehaviour {
         }
 
 		if (onGround && Health>0f) {
-			Health-=0.25f;  
+			Health-=12.5f*Time.deltaTime;  
 			GuiTextureSizer (HealthBar,46,2.12f*Health);
 		}
 		

@@ -13,7 +13,7 @@ public class Enemy : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if (transform.rotation.z >= 20f)
+        if (Mathf.DeltaAngle(0f, transform.eulerAngles.z) >= 20f)
         {
             transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
         }
