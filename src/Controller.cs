@@ -327,18 +327,18 @@ public class Controller : MonoBehaviour {
         }
       
     }
-	void OnTriggerStay(Collider Top1)
+	void OnTriggerStay(Collider other)
 	{
-		if (Top1.gameObject.tag == "WaterTop"  && !StillInWater) 
+		if (other.gameObject.tag == "WaterTop"  && !StillInWater) 
 		{
 			StillInWater=true;
             Debug.Log("Still in Water");
 		}
 		
 	}
-	void OnTriggerExit(Collider Top2)
+	void OnTriggerExit(Collider other)
 	{
-		if (Top2.gameObject.tag == "WaterTop" && StillInWater) 
+		if (other.gameObject.tag == "WaterTop" && StillInWater) 
 		{
 			StillInWater=false;
             Debug.Log("Oncomplete Ground");
@@ -347,9 +347,9 @@ public class Controller : MonoBehaviour {
 	
 	}
 
-	void OnTriggerEnter(Collider Top3)
+	void OnTriggerEnter(Collider other)
 	{
-        if (Top3.gameObject.tag == "WaterTop")
+        if (other.gameObject.tag == "WaterTop")
         {
             if (GetComponent<Rigidbody>().velocity.y < -0.9f)
                 AudioSource.PlayClipAtPoint(Resources.Load("SHARK BACK INTO WATER") as AudioClip, GameObject.FindWithTag("MainCamera").transform.position);
