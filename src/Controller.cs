@@ -374,16 +374,16 @@ public class Controller : MonoBehaviour {
     {
     }
 
-    private void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight)
+    private void GuiTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight)
     {
-        guitextureName.pixelInset = new Rect(0, 0, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
+        guiTexture.pixelInset = new Rect(0, 0, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
     }
 
-    private void GuiTextureSizer(GUITexture GUITextureName)
+    private void GuiTextureSizer(GUITexture guiTexture)
     {
-        if (GUITextureName.GetComponent<GUITexture>().texture != null)
+        if (guiTexture.texture != null)
         {
-            GUITextureName.pixelInset = new Rect(0, 0, Screen.width * (GUITextureName.texture.width / GUIPageWidth), Screen.height * (GUITextureName.texture.height / GUIPageHeight));
+            guiTexture.pixelInset = new Rect(0, 0, Screen.width * (guiTexture.texture.width / GUIPageWidth), Screen.height * (guiTexture.texture.height / GUIPageHeight));
         }
     }
 

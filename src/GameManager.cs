@@ -198,9 +198,9 @@ public class GameManager : MonoBehaviour {
 	}
 
 
-    private void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight)
+    private void GuiTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight)
     {
-        guitextureName.pixelInset = new Rect(0, 0, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
+        guiTexture.pixelInset = new Rect(0, 0, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
     }
 
     void LevelCompleteUI()

@@ -209,10 +209,10 @@ public class SelectMe : MonoBehaviour {
 		}
 	}
 	
-	void GuiTextureSizer(GUITexture guitextureName, float textureWidth,float textureHeight)
+	void GuiTextureSizer(GUITexture guiTexture, float textureWidth,float textureHeight)
 	{
 		
-		guitextureName.pixelInset = new Rect( 
+		guiTexture.pixelInset = new Rect( 
 														 0f, 
 														 0f,
 														  ((float)Screen.width)*(textureWidth  / buildTexPageWidth),
