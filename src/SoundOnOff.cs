@@ -42,11 +42,11 @@ public class SoundOnOff : MonoBehaviour {
 	 	if(PlayerPrefs.GetString("Sound") != "On")
 		{
 			AudioListener.volume = 0f;
-		transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = OffTexture;
+		transform.GetComponent<GUITexture>().texture = OffTexture;
 		}
 		else{
 			AudioListener.volume = 1;
-			transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = onTexture;
+			transform.GetComponent<GUITexture>().texture = onTexture;
 		}
 	}
 	
@@ -54,14 +54,14 @@ public class SoundOnOff : MonoBehaviour {
 	{
 		if(PlayerPrefs.GetString("Sound") != "On")
 		{
-	    transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = onTexture;
+	    transform.GetComponent<GUITexture>().texture = onTexture;
  		Debug.Log("On");
 		PlayerPrefs.SetString("Sound","On");
 		AudioListener.volume = 1;
 		}
 		else{
 			AudioListener.volume = 0f;
-		transform.GetComponent<GUITexture>().GetComponent<GUITexture>().texture = OffTexture;
+		transform.GetComponent<GUITexture>().texture = OffTexture;
 		PlayerPrefs.SetString("Sound","Off");
 		Debug.Log("Off");
 		}
