@@ -30,7 +30,7 @@ public class GameConfigs : MonoBehaviour {
 	    Invoke ("LoadMenu", 0.5f);
 
         StartApp.StartAppWrapper.init();
-        RequestAdmob();
+        RequestStartAppAd();
 	}
 
 
@@ -45,7 +45,7 @@ public class GameConfigs : MonoBehaviour {
     }
 
 
-    void RequestAdmob()
+    void RequestStartAppAd()
     {
         if (PlayerPrefs.GetInt("NoAdsBuy") != 1)
         {
@@ -68,7 +68,7 @@ public class GameConfigs : MonoBehaviour {
                 {
                     StartApp.StartAppWrapper.showAd();
                     // Requests the next StartApp ad a second after this one is shown.
-                    Invoke("RequestAdmob", 1f);
+                    Invoke("RequestStartAppAd", 1f);
                 }
                 else
                 {
