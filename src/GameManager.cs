@@ -193,8 +193,7 @@ public class GameManager : MonoBehaviour {
 
 	void OnGUI()
 	{
-		string CounterStr=string.Format ("{0}/{1}",TargetsFinished,LevelTarget);
-		CounterText.text = CounterStr;
+		CounterText.text = string.Format ("{0}/{1}",TargetsFinished,LevelTarget);
 	}
 
 

@@ -31,14 +31,12 @@ public class SA_IdFactory  {
 		get {
 			string chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";
 
-			string zipno = new string(Enumerable.Repeat(chars, 8)
+			return new string(Enumerable.Repeat(chars, 8)
 			    .Select(s => 
 			        { 
 			            return s[random.Next(s.Length)];
 			        }
 			    ).ToArray());
-
-			return zipno;
 		}
 	}
 }

@@ -40,7 +40,6 @@ public   Transform SpawnPoint;
 						ShootTrigger = true;
 						
 					}
-					LookAtMe = Target.position;
 					LookAtMe = new Vector3(Target.position.x,
 					                       transform.position.y,
 										   Target.position.z);
