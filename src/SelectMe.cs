@@ -215,8 +215,8 @@ public class SelectMe : MonoBehaviour {
 		guiTexture.pixelInset = new Rect( 
 														 0f, 
 														 0f,
-														  ((float)Screen.width)*(textureWidth  / buildTexPageWidth),
-														  ((float)Screen.height)*(textureHeight / buildTexPageHeight)
+														  Screen.width*(textureWidth  / buildTexPageWidth),
+														  Screen.height*(textureHeight / buildTexPageHeight)
 														  );
  }
 }
